@@ -1,0 +1,41 @@
+namespace MySql.Installer.Plugins.Server
+{
+  /// <summary>
+  /// Plain data holder for one Windows service's properties; no member carries behavior, so values
+  /// are only as current as whatever filled them.
+  /// </summary>
+  public class Service
+  {
+    #region ServiceProperties
+    public bool AcceptPause { get; set; }
+
+    public bool AcceptStop { get; set; }
+
+    public string Caption { get; set; }
+
+    public string Description { get; set; }
+
+    public string DisplayName { get; set; }
+
+    public string Name { get; set; }
+
+    public string PathName { get; set; }
+
+    public int ProcessId { get; set; }
+
+    public string ServiceType { get; set; }
+
+    public bool Started { get; set; }
+
+    public string StartMode { get; set; }
+
+    public string StartName { get; set; }
+
+    public string State { get; set; }
+
+    public string Status { get; set; }
+
+
+    #endregion
+  }
+}
