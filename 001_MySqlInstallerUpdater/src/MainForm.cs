@@ -68,8 +68,6 @@ namespace MySql.Installer.Updater
     {
       _tempFile = Path.GetTempFileName();
 
-      // Instantiate a MyWebClient object with specific credentials depending if the user selected a commercial MSI.
-      _webClient = MyWebClient.GetInstance(_isCommercial, _isCommercial ? MosSession.AuthToken : null);
       if (_isCommercial)
       {
         // Ask for support credentials if the user selected to download a commercial product.
@@ -79,6 +77,9 @@ namespace MySql.Installer.Updater
           Environment.Exit(-1);
         }
       }
+
+      // Instantiate a MyWebClient object with specific credentials depending if the user selected a commercial MSI.
+      _webClient = MyWebClient.GetInstance(_isCommercial, _isCommercial ? MosSession.AuthToken : null);
 
       _webClient.DownloadProgressChanged += DownloadProgressChanged;
       _webClient.DownloadFileCompleted += DownloadFileCompleted;
@@ -202,7 +203,9 @@ namespace MySql.Installer.Updater
           _tempFinalFile = Utilities.ExtractMsiAndDeleteArchive(_tempFile, tempFolder);
         }
 
-        CheckMsiFile(_tempFinalFile);
+        var checkError = CheckMsiFile(_tempFinalFile);
+        if (checkError != null)
+          throw checkError;
       }
       catch (Exception ex)
       {
