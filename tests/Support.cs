@@ -8,11 +8,23 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using Xunit.Abstractions;
 
 
+
+[assembly: TestCollectionOrderer("MySql.Installer.Tests.UpdaterFirstOrderer", "MySqlInstaller.Tests")]
 
 namespace MySql.Installer.Tests
 {
+  /// <summary>
+  /// Runs the update tool's tests first: under Mono, a web client's events stop reaching the UI thread once a configuration wizard has run on it.
+  /// </summary>
+  public class UpdaterFirstOrderer : ITestCollectionOrderer
+  {
+    public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections) =>
+      testCollections.OrderBy(collection => collection.DisplayName.Contains("Updater") ? 0 : 1).ThenBy(collection => collection.DisplayName, StringComparer.Ordinal);
+  }
+
   /// <summary>
   /// Paths of the checkout, with the stand-ins of stubs/bin put first on PATH.
   /// </summary>
@@ -23,6 +35,35 @@ namespace MySql.Installer.Tests
     static Repo()
     {
       Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs", "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
+      Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", NewTempFolder());
+    }
+
+    /// <summary>
+    /// Registers an installed product as the installer would: HKLM\SOFTWARE\MySQL AB\title with its values.
+    /// </summary>
+    public static void Register(string title, params (string Name, string Value)[] values)
+    {
+      using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\MySQL AB\" + title))
+      {
+        foreach (var value in values)
+        {
+          key.SetValue(value.Name, value.Value);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Forgets every registered product.
+    /// </summary>
+    public static void ClearRegistry() => Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\MySQL AB", false);
+
+    public static int FreePort()
+    {
+      var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+      listener.Start();
+      var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+      listener.Stop();
+      return port;
     }
 
     public static string Data(string name) => Path.Combine(Root, "tests", "data", name);
@@ -58,6 +99,65 @@ namespace MySql.Installer.Tests
       }
 
       return folder;
+    }
+  }
+
+  /// <summary>
+  /// A MariaDB server laid out as an installed server: Folder/install/bin/mysqld.exe and Folder/data/my.ini.
+  /// </summary>
+  public sealed class TestServer : IDisposable
+  {
+    public TestServer(string password, bool running)
+    {
+      Folder = Repo.NewTempFolder();
+      Port = Repo.FreePort();
+      var result = Repo.Run("bash", $"\"{Repo.Data("mkserver.sh")}\" \"{Folder}\" {Port} {password} {(running ? 1 : 0)}");
+      Assert.True(result.ExitCode == 0, result.Output);
+    }
+
+    public string Folder { get; }
+
+    public int Port { get; }
+
+    public string InstallFolder => Path.Combine(Folder, "install");
+
+    public string DataFolder => Path.Combine(Folder, "data");
+
+    public bool IsRunning
+    {
+      get
+      {
+        try
+        {
+          using (new System.Net.Sockets.TcpClient("127.0.0.1", Port))
+          {
+            return true;
+          }
+        }
+        catch (System.Net.Sockets.SocketException)
+        {
+          return false;
+        }
+      }
+    }
+
+    /// <summary>
+    /// Runs SQL as root with the command-line client and returns what it prints.
+    /// </summary>
+    public string Sql(string password, string sql)
+    {
+      var result = Repo.Run("mariadb", $"--protocol=TCP -h127.0.0.1 -P{Port} -uroot -p{password} -N -e \"{sql}\"");
+      Assert.True(result.ExitCode == 0, result.Output);
+      return result.Output.Trim();
+    }
+
+    public void Dispose()
+    {
+      var pidFile = Path.Combine(DataFolder, "mysql.pid");
+      if (File.Exists(pidFile))
+      {
+        Repo.Run("kill", File.ReadAllText(pidFile).Trim());
+      }
     }
   }
 
@@ -151,6 +251,37 @@ namespace MySql.Installer.Tests
 
     public static string TextOf(Control control) => control.Text + "\n" + string.Join("\n", control.Controls.Cast<Control>().Select(TextOf));
 
+    /// <summary>
+    /// Shows a form on the UI thread and returns it once it is shown; the test then works it through Invoke.
+    /// </summary>
+    public static Form Open(Func<Form> create)
+    {
+      Form form = null;
+      var shown = new ManualResetEvent(false);
+      UiThread.Add(() =>
+      {
+        form = create();
+        form.Shown += (sender, e) => shown.Set();
+        Application.Run(form);
+      });
+      Assert.True(shown.WaitOne(60000), "The form was not shown.");
+      return form;
+    }
+
+    public static void On(Control control, Action action) => control.Invoke(action);
+
+    public static T Get<T>(Control control, Func<T> read) => (T)control.Invoke(read);
+
+    public static void WaitFor(Func<bool> condition, int seconds = 60)
+    {
+      var deadline = DateTime.Now.AddSeconds(seconds);
+      while (!condition())
+      {
+        Assert.True(DateTime.Now < deadline, "The expected state was not reached in time.");
+        Thread.Sleep(100);
+      }
+    }
+
     public static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).FirstOrDefault() ?? throw new InvalidOperationException(parent.GetType() + " has no " + name + ": " + TextOf(parent));
 
     /// <summary>
@@ -185,7 +316,7 @@ namespace MySql.Installer.Tests
       var deadline = DateTime.Now.AddSeconds(timeoutSeconds);
       while (!done.WaitOne(100))
       {
-        Assert.True(DateTime.Now < deadline, "The run did not end in time. Dialogs: " + string.Join(" | ", DialogTexts));
+        Assert.True(DateTime.Now < deadline, "The run did not end in time. Dialogs: " + string.Join(" | ", DialogTexts) + " Forms: " + string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Visible + " " + f.Modal + " " + f.IsHandleCreated)));
         foreach (var form in Application.OpenForms.Cast<Form>().ToList())
         {
           if (!form.Modal || !form.Visible || _seen.Contains(form))

@@ -53,7 +53,7 @@ namespace MySql.Installer.Tests
 
       Assert.Equal(100, progress);
       Assert.True(running.WaitForExit(5000) || KillAndFail(running));
-      WaitFor(() => Installed);
+      UiRun.WaitFor(() => Installed, 20);
       Assert.Contains("installed", File.ReadAllText(Path.Combine(_installRoot, "msiexec.log")));
     }
 
@@ -99,17 +99,20 @@ namespace MySql.Installer.Tests
     [Fact]
     public void CancelDuringASlowDownloadClosesTheTool()
     {
-      using (var server = new TestWebServer(TestWebServer.ServeFile(_package, 500)))
+      using (var server = new TestWebServer(TestWebServer.ServeFile(_package, 300)))
       {
         var run = new UiRun();
         var clicked = false;
         run.Run(() => Start(server.Url + "sample.msi"), 20, form =>
         {
-          if (!clicked)
+          form.Invoke((Action)(() =>
           {
-            clicked = true;
-            form.Invoke((Action)(() => UiRun.Find<Button>(form, "DialogCancelButton").PerformClick()));
-          }
+            if (!clicked && form.Controls.OfType<ProgressBar>().First().Value > 0)
+            {
+              clicked = true;
+              UiRun.Find<Button>(form, "DialogCancelButton").PerformClick();
+            }
+          }));
         });
       }
 
@@ -141,7 +144,7 @@ namespace MySql.Installer.Tests
         Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("support-user:support-password")), Assert.Single(server.Requests));
       }
 
-      WaitFor(() => Installed);
+      UiRun.WaitFor(() => Installed, 20);
     }
 
     [Fact]
@@ -167,16 +170,6 @@ namespace MySql.Installer.Tests
     {
       process.Kill();
       return false;
-    }
-
-    private static void WaitFor(Func<bool> condition)
-    {
-      var deadline = DateTime.Now.AddSeconds(20);
-      while (!condition())
-      {
-        Assert.True(DateTime.Now < deadline, "The expected state was not reached in time.");
-        System.Threading.Thread.Sleep(100);
-      }
     }
   }
 }

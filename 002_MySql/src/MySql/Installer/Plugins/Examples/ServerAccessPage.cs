@@ -208,6 +208,10 @@ namespace MySql.Installer.Plugins.Examples
           return;
       }
 
+      // Credentials the user typed are kept.
+      if (_userChangedCredentials)
+        return;
+
       // All passwords are the same, lets display the credentials in the textboxes
       ExistingUserTextBox.Text = "root";
       ExistingRootPasswordTextBox.Text = expectedRootPassword;
