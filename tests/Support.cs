@@ -36,6 +36,7 @@ namespace MySql.Installer.Tests
     {
       Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs", "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
       Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", NewTempFolder());
+      Environment.SetEnvironmentVariable("SC_SERVICES_DIR", NewTempFolder());
     }
 
     /// <summary>
@@ -111,7 +112,7 @@ namespace MySql.Installer.Tests
     {
       Folder = Repo.NewTempFolder();
       Port = Repo.FreePort();
-      var result = Repo.Run("bash", $"\"{Repo.Data("mkserver.sh")}\" \"{Folder}\" {Port} {password} {(running ? 1 : 0)}");
+      var result = Repo.Run("bash", $"\"{Repo.Data("mkserver.sh")}\" \"{Folder}\" {Port} \"{password}\" {(running ? 1 : 0)}");
       Assert.True(result.ExitCode == 0, result.Output);
     }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Threading;
 
 namespace MySql.Utility.Classes
 {
@@ -11,6 +12,40 @@ namespace MySql.Utility.Classes
   /// </summary>
   public static class Utilities
   {
+    /// <summary>
+    /// Deletes a folder with its contents, trying again while files are locked.
+    /// </summary>
+    /// <param name="directoryPath">The folder; nothing is done when it does not exist.</param>
+    /// <param name="maxTries">How many times to try.</param>
+    /// <param name="waitMilliseconds">How long to wait before the next try.</param>
+    /// <param name="waitIncreaseMilliseconds">How much longer each following wait is.</param>
+    /// <param name="errorMessage">The error of the last try, or null when the folder is gone.</param>
+    public static void DeleteDirectory(string directoryPath, int maxTries, int waitMilliseconds, int waitIncreaseMilliseconds, out string errorMessage)
+    {
+      errorMessage = null;
+      for (var attempt = 1; attempt <= maxTries && Directory.Exists(directoryPath); attempt++)
+      {
+        try
+        {
+          Directory.Delete(directoryPath, true);
+          errorMessage = null;
+        }
+        catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+        {
+          errorMessage = $"The folder {directoryPath} could not be deleted: {ex.Message}";
+          Thread.Sleep(waitMilliseconds + (attempt - 1) * waitIncreaseMilliseconds);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Opens an address in the user's web browser.
+    /// </summary>
+    public static void OpenBrowser(string url)
+    {
+      System.Diagnostics.Process.Start(url);
+    }
+
     /// <summary>
     /// Extracts a package from a zip archive and deletes the archive.
     /// </summary>

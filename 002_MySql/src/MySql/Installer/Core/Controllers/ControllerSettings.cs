@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using Microsoft.Win32;
 
@@ -23,10 +24,18 @@ namespace MySql.Installer.Core.Controllers
     public ControllerSettings OldSettings { get; private set; }
 
     /// <summary>
-    /// Loads the settings from the product's registry key when it exists, else the defaults for an install.
+    /// Sets each property to its [DefaultValue], then loads the settings from the product's registry key when it exists, else the defaults for an install.
     /// </summary>
     public void Load()
     {
+      foreach (var property in GetType().GetProperties().Where(property => property.CanWrite))
+      {
+        if (Attribute.GetCustomAttribute(property, typeof(DefaultValueAttribute)) is DefaultValueAttribute defaultValue)
+        {
+          property.SetValue(this, Convert.ChangeType(defaultValue.Value, property.PropertyType));
+        }
+      }
+
       using (var key = Package.OpenRegistryKey())
       {
         if (key != null)
@@ -46,7 +55,7 @@ namespace MySql.Installer.Core.Controllers
     /// Gets a value indicating whether any setting differs from the copy taken after loading.
     /// </summary>
     public bool HasChanges => OldSettings != null && GetType().GetProperties()
-      .Where(property => property.CanRead && property.GetIndexParameters().Length == 0 && property.Name != nameof(OldSettings))
+      .Where(property => property.DeclaringType != typeof(ControllerSettings) && property.GetIndexParameters().Length == 0)
       .Any(property => !Equals(property.GetValue(this), property.GetValue(OldSettings)));
 
     protected virtual void LoadInstalled(RegistryKey key)

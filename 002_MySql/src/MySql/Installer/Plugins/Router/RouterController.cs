@@ -263,8 +263,7 @@ return;
     {
       try
       {
-        // The quote before the config path is not closed in this string.
-        string args = " --install-service" + $" -c \"{Settings.ConfigFile}";
+        string args = " --install-service" + $" -c \"{Settings.ConfigFile}\"";
         _resultMessage = RunCmd(args);
         if (_lastErrorCode != 0)
         {

@@ -88,11 +88,77 @@ namespace MySql.Utility.Classes.MySql
       }
     }
 
-    public static string ValidateHostNameOrIpAddress(string hostName, ValidHostNameType validType) => null;
+    /// <summary>
+    /// Validates a host name or IP address.
+    /// </summary>
+    /// <returns>The error, or null when it is valid.</returns>
+    public static string ValidateHostNameOrIpAddress(string hostName, ValidHostNameType validType)
+    {
+      if (string.IsNullOrWhiteSpace(hostName))
+      {
+        return "A host name or IP address is required.";
+      }
 
-    public static string ValidatePortNumber(string port, bool isLocalPort, string ignoredPort, bool required) => null;
+      var kind = Uri.CheckHostName(hostName.Trim());
+      return kind == UriHostNameType.Dns || kind == UriHostNameType.IPv4 || kind == UriHostNameType.IPv6 ? null : "The host name or IP address is not valid.";
+    }
 
-    public static string ValidateUserName(string userName, bool allowEmpty) => null;
+    /// <summary>
+    /// Validates a TCP/IP port number.
+    /// </summary>
+    /// <param name="port">The port's text.</param>
+    /// <param name="isLocalPort">Whether the port is opened on this machine, so it must be free.</param>
+    /// <param name="portInUseAllowed">A port that may be in use, such as the one a product already listens on.</param>
+    /// <param name="isRequired">Whether an empty text is an error.</param>
+    /// <returns>The error, or null when it is valid.</returns>
+    public static string ValidatePortNumber(string port, bool isLocalPort, string portInUseAllowed, bool isRequired)
+    {
+      if (string.IsNullOrWhiteSpace(port))
+      {
+        return isRequired ? "A port number is required." : null;
+      }
+
+      if (!uint.TryParse(port.Trim(), out var number) || number < 1 || number > 65535)
+      {
+        return "The port number must be a number between 1 and 65535.";
+      }
+
+      if (!isLocalPort || port.Trim() == portInUseAllowed)
+      {
+        return null;
+      }
+
+      try
+      {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Any, (int)number);
+        listener.Start();
+        listener.Stop();
+        return null;
+      }
+      catch (System.Net.Sockets.SocketException)
+      {
+        return $"The port {number} is already in use.";
+      }
+    }
+
+    /// <summary>
+    /// Validates a user name: at most 32 characters, without quotes.
+    /// </summary>
+    /// <returns>The error, or null when it is valid.</returns>
+    public static string ValidateUserName(string userName, bool isRequired)
+    {
+      if (string.IsNullOrWhiteSpace(userName))
+      {
+        return isRequired ? "A user name is required." : null;
+      }
+
+      if (userName.Length > 32)
+      {
+        return "A user name can have at most 32 characters.";
+      }
+
+      return userName.IndexOfAny(new[] { '\'', '"', '`' }) >= 0 ? "A user name cannot hold quotes." : null;
+    }
 
     protected string GetConnectionString()
     {
