@@ -37,6 +37,7 @@ namespace MySql.Installer.Tests
       Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs", "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
       Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", NewTempFolder());
       Environment.SetEnvironmentVariable("SC_SERVICES_DIR", NewTempFolder());
+      Environment.SetEnvironmentVariable("XDG_OPEN_LOG", Path.Combine(NewTempFolder(), "xdg-open.log"));
     }
 
     /// <summary>

@@ -43,7 +43,15 @@ namespace MySql.Utility.Classes
     /// </summary>
     public static void OpenBrowser(string url)
     {
-      System.Diagnostics.Process.Start(url);
+      // Mono's shell execute finds no handler for an address, so on Unix the desktop's opener is called.
+      if (Environment.OSVersion.Platform == PlatformID.Unix)
+      {
+        System.Diagnostics.Process.Start("xdg-open", url);
+      }
+      else
+      {
+        System.Diagnostics.Process.Start(url);
+      }
     }
 
     /// <summary>

@@ -125,7 +125,7 @@ namespace WexInstaller.Plugins.Server
       // 
       // ResultsPictureBox
       // 
-      this.ResultsPictureBox.Image = global::WexInstaller.Plugins.Properties.Resources.MySQLInstallerConfig_Done;
+      this.ResultsPictureBox.Image = global::MySql.Installer.Plugins.Properties.Resources.MySQLInstallerConfig_Done;
       this.ResultsPictureBox.Location = new System.Drawing.Point(4, 2);
       this.ResultsPictureBox.Name = "ResultsPictureBox";
       this.ResultsPictureBox.Size = new System.Drawing.Size(16, 16);

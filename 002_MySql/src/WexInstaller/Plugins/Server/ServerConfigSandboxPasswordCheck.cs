@@ -3,8 +3,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using WexInstaller.Core;
-using WexInstaller.Plugins.Properties;
+using MySql.Installer.Core.Wizard;
+using MySql.Installer.Plugins.Properties;
+using MySql.Installer.Plugins.Server;
+using MySql.Utility.Classes.Logging;
 
 namespace WexInstaller.Plugins.Server
 {
@@ -32,10 +34,7 @@ namespace WexInstaller.Plugins.Server
       return base.Next();
     }
 
-    public override bool NextOk()
-    {
-      return _credsOk;
-    }
+    public override bool NextOk => _credsOk;
 
     public override void Activate()
     {

@@ -1374,6 +1374,24 @@ namespace MySql.Installer.Plugins.Properties {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string SamplesConnectionFailed {
+            get {
+                return ResourceManager.GetString("SamplesConnectionFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SamplesConnectionSucceeded {
+            get {
+                return ResourceManager.GetString("SamplesConnectionSucceeded", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string SamplesSomeConnectionsSucceeded {
             get {
                 return ResourceManager.GetString("SamplesSomeConnectionsSucceeded", resourceCulture);

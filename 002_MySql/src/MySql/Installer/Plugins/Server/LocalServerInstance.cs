@@ -83,6 +83,46 @@ namespace MySql.Installer.Plugins.Server
     public override bool? IsReadOnly() => WhileRunning(() => base.IsReadOnly());
 
     /// <summary>
+    /// Checks the root password of a controller's server.
+    /// </summary>
+    /// <param name="controller">The server's controller.</param>
+    /// <param name="password">The root password to test.</param>
+    /// <param name="startIfNotRunning">Whether to start the server when it is not running.</param>
+    /// <param name="testPassword">Whether to connect with the password; otherwise only reaching the server counts.</param>
+    /// <param name="stopAfterwards">Whether to stop the server again when this call started it.</param>
+    public static ConnectionResultType CanConnect(ServerConfigurationController controller, string password, bool startIfNotRunning, bool testPassword, bool stopAfterwards)
+    {
+      var instance = controller.GetInstalledLocalServerInstance();
+      instance.UserAccount.Password = password;
+      try
+      {
+        if (startIfNotRunning)
+        {
+          instance.StartInstanceAsProcess();
+        }
+
+        if (!instance.IsRunning)
+        {
+          return ConnectionResultType.HostNotRunning;
+        }
+
+        return testPassword ? instance.CanConnect() : ConnectionResultType.Success;
+      }
+      catch (InvalidOperationException ex)
+      {
+        Utility.Classes.Logging.Logger.LogException(ex);
+        return ConnectionResultType.HostNotRunning;
+      }
+      finally
+      {
+        if (stopAfterwards)
+        {
+          instance.KillInstanceProcess();
+        }
+      }
+    }
+
+    /// <summary>
     /// Starts bin\mysqld.exe with the data folder's my.ini when the server is not running, and waits until it accepts connections.
     /// </summary>
     public void StartInstanceAsProcess()

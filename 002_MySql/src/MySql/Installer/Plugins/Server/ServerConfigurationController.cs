@@ -1,6 +1,10 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using MySql.Installer.Core.Controllers;
+using MySql.Installer.Core.Enums;
+using MySql.Installer.Plugins.Properties;
+using MySql.Utility.Classes;
 using MySql.Utility.Classes.Logging;
 
 namespace MySql.Installer.Plugins.Server
@@ -36,9 +40,44 @@ namespace MySql.Installer.Plugins.Server
       base.Init();
     }
 
+    /// <summary>
+    /// Gets or sets a value indicating whether the removal also deletes the data folder.
+    /// </summary>
+    public bool RemoveDataDirectory { get; set; }
+
     public override void SetPages()
     {
       Pages.Clear();
+      var removePage = new ServerRemovePage(this, Package.NormalizedVersion?.ToString());
+      if ((removePage.ValidConfigureTypes & ConfigurationType) != 0)
+      {
+        Pages.Add(removePage);
+      }
+    }
+
+    public override void UpdateRemoveSteps()
+    {
+      UninstallStep = new RemoveStep(Resources.UninstallProductStep, 300, UninstallProductStep);
+      RemoveSteps = new List<RemoveStep>
+      {
+        UninstallStep,
+        new RemoveStep("Removing the data directory", 60, RemoveDataDirectoryStep, RemoveDataDirectory)
+      };
+      base.UpdateRemoveSteps();
+    }
+
+    /// <summary>
+    /// Deletes the server's data folder with its my.ini.
+    /// </summary>
+    private void RemoveDataDirectoryStep()
+    {
+      ReportStatus("Removing " + Settings.DataLocation);
+      Utilities.DeleteDirectory(Settings.DataLocation, 5, 200, 300, out var errorMessage);
+      if (!string.IsNullOrEmpty(errorMessage))
+      {
+        ReportError(errorMessage);
+        CurrentStep.Status = ConfigurationStepStatus.Failed;
+      }
     }
 
     /// <summary>
