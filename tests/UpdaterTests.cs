@@ -99,21 +99,14 @@ namespace MySql.Installer.Tests
     [Fact]
     public void CancelDuringASlowDownloadClosesTheTool()
     {
-      using (var server = new TestWebServer(TestWebServer.ServeFile(_package, 300)))
+      using (var server = new TestWebServer(TestWebServer.ServeFile(_package, 1500)))
       {
-        var run = new UiRun();
-        var clicked = false;
-        run.Run(() => Start(server.Url + "sample.msi"), 20, form =>
-        {
-          form.Invoke((Action)(() =>
-          {
-            if (!clicked && form.Controls.OfType<ProgressBar>().First().Value > 0)
-            {
-              clicked = true;
-              UiRun.Find<Button>(form, "DialogCancelButton").PerformClick();
-            }
-          }));
-        });
+        var process = Process.Start(new ProcessStartInfo("mono", $"\"{typeof(MainForm).Assembly.Location}\" {server.Url}sample.msi") { UseShellExecute = false });
+        UiRun.WaitFor(() => server.Requests.Count > 0, 20);
+        // The Cancel button's middle, in the window's own coordinates.
+        var clicked = Repo.Run("xdotool", "search --sync --onlyvisible --maxdepth 1 --name \"^MySQL Installer Update Tool$\" mousemove --window %1 481 121 click 1");
+        Assert.True(clicked.ExitCode == 0, clicked.Output);
+        Assert.True(process.WaitForExit(10000) || KillAndFail(process));
       }
 
       Assert.False(Installed);
@@ -156,11 +149,17 @@ namespace MySql.Installer.Tests
         var process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {server.Url}sample.msi commercial") { UseShellExecute = false });
         foreach (var window in new[] { "My Oracle Support Credentials", "MySQL Installer Update Tool" })
         {
+          // A window that Mono destroys while xdotool looks at it fails the search, which is then repeated.
           var found = Repo.Run("xdotool", $"search --sync --onlyvisible --maxdepth 1 --name \"^{window}$\" windowfocus --sync key Escape");
+          for (var attempt = 0; attempt < 5 && found.ExitCode != 0; attempt++)
+          {
+            found = Repo.Run("xdotool", $"search --sync --onlyvisible --maxdepth 1 --name \"^{window}$\" windowfocus --sync key Escape");
+          }
+
           Assert.True(found.ExitCode == 0, found.Output);
         }
 
-        Assert.True(process.WaitForExit(20000));
+        Assert.True(process.WaitForExit(20000) || KillAndFail(process));
         Assert.Equal(255, process.ExitCode);
         Assert.Empty(server.Requests);
       }
