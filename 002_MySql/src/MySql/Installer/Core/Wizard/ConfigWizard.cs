@@ -110,11 +110,14 @@ namespace MySql.Installer.Core.Wizard
       new Thread(() =>
       {
         run();
-        BeginInvoke((Action)(() =>
+        if (IsHandleCreated && !IsDisposed)
         {
-          _running = false;
-          UpdateButtons();
-        }));
+          BeginInvoke((Action)(() =>
+          {
+            _running = false;
+            UpdateButtons();
+          }));
+        }
       }) { IsBackground = true }.Start();
     }
 
