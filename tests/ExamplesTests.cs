@@ -28,18 +28,7 @@ namespace MySql.Installer.Tests
     private static void RegisterServer(string title, string version, TestServer server) =>
       Repo.Register(title, ("Version", version), ("Location", server.InstallFolder), ("DataLocation", server.DataFolder));
 
-    /// <summary>
-    /// What the start does: load the installed products, then the product's controller, Init and SetPages.
-    /// </summary>
-    private static ExamplesConfigurationController StartController()
-    {
-      ProductManager.Load();
-      var controller = (ExamplesConfigurationController)ProductManager.InstalledPackages.First(p => p.Product.Name == "examples").Controller;
-      controller.ConfigurationType = ConfigurationType.Install;
-      controller.Init();
-      controller.SetPages();
-      return controller;
-    }
+    private static ExamplesConfigurationController StartController() => Repo.StartController<ExamplesConfigurationController>("examples", ConfigurationType.Install);
 
     private static void Check(Form wizard, string password)
     {

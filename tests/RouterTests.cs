@@ -37,15 +37,7 @@ namespace MySql.Installer.Tests
 
     private string ConfigDirectory { get; }
 
-    private static RouterController StartController(ConfigurationType type)
-    {
-      ProductManager.Load();
-      var controller = (RouterController)ProductManager.InstalledPackages.First(p => p.Product.Name == "mysql-router").Controller;
-      controller.ConfigurationType = type;
-      controller.Init();
-      controller.SetPages();
-      return controller;
-    }
+    private static RouterController StartController(ConfigurationType type) => Repo.StartController<RouterController>("mysql-router", type);
 
     private static string ServiceState() => Repo.Run("sc.exe", "query MySQLRouter").Output;
 

@@ -29,12 +29,7 @@ namespace MySql.Installer.Tests
     private static ServerConfigurationController StartController(TestServer server, ConfigurationType type, string topology = null)
     {
       Repo.Register("MySQL Server 8.0", ("Version", "8.0.36"), ("Location", server.InstallFolder), ("DataLocation", server.DataFolder), ("Topology", topology ?? "Standalone"));
-      ProductManager.Load();
-      var controller = (ServerConfigurationController)ProductManager.InstalledPackages.First(p => p.Product.IsServer).Controller;
-      controller.ConfigurationType = type;
-      controller.Init();
-      controller.SetPages();
-      return controller;
+      return Repo.StartController<ServerConfigurationController>("mysql-server", type);
     }
 
     private static string VisiblePanels(Form wizard) => UiRun.Get(wizard, () => string.Join(" ", Panels.Where(name => UiRun.Find<Panel>(wizard, name).Visible)));

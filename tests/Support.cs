@@ -59,6 +59,19 @@ namespace MySql.Installer.Tests
     /// </summary>
     public static void ClearRegistry() => Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\MySQL AB", false);
 
+    /// <summary>
+    /// What the installer's start does: load the installed products, then the product's controller, its type, Init and SetPages.
+    /// </summary>
+    public static T StartController<T>(string productName, MySql.Installer.Core.Enums.ConfigurationType type) where T : MySql.Installer.Core.Controllers.ProductConfigurationController
+    {
+      MySql.Installer.Core.Product.ProductManager.Load();
+      var controller = (T)MySql.Installer.Core.Product.ProductManager.InstalledPackages.First(p => p.Product.Name == productName).Controller;
+      controller.ConfigurationType = type;
+      controller.Init();
+      controller.SetPages();
+      return controller;
+    }
+
     public static int FreePort()
     {
       var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
