@@ -152,6 +152,34 @@ namespace MySql.Installer.Tests
           Assert.Equal("|", credentials());
           UiRun.On(wizard, () => UiRun.Find<ListView>(wizard, "CompatibleServersListView").Items[1].Checked = false);
           Assert.Equal("root|first", credentials());
+          UiRun.On(wizard, () => UiRun.Find<TextBox>(wizard, "ExistingUserTextBox").Text = "admin");
+          UiRun.On(wizard, () => UiRun.Find<ListView>(wizard, "CompatibleServersListView").Items[1].Checked = true);
+          Assert.Equal("admin|first", credentials());
+        }
+        finally
+        {
+          UiRun.On(wizard, wizard.Close);
+        }
+      }
+    }
+
+    [Fact]
+    public void PasswordIsCheckedAsTypedAndNoSamplesFoundLeavesNothingToRun()
+    {
+      using (var server = new TestServer(Password + " ", true))
+      {
+        RegisterServer("MySQL Server 8.0", "8.0.36", server);
+        Repo.Register("Samples and Examples 8.0", ("Sample Databases", Repo.NewTempFolder()));
+        var controller = StartController();
+        var wizard = UiRun.Open(() => new ConfigWizard(controller));
+        try
+        {
+          Check(wizard, Password + " ");
+          Assert.Equal(new[] { "Connection succeeded." }, Statuses(wizard));
+          UiRun.On(wizard, () => UiRun.Find<Button>(wizard, "NextButton").PerformClick());
+          Assert.Equal(Password + " ", controller.Settings.Password);
+          UiRun.WaitFor(() => controller.CurrentState == ConfigState.ConfigurationComplete || controller.CurrentState == ConfigState.ConfigurationError);
+          Assert.Equal(ConfigState.ConfigurationComplete, controller.CurrentState);
         }
         finally
         {

@@ -186,6 +186,21 @@ namespace MySql.Installer.Tests
     }
 
     [Fact]
+    public void BootstrapErrorOutputLongerThanThePipeFailsTheStep()
+    {
+      File.WriteAllText(Path.Combine(_installFolder, "bin", "mysqlrouter.exe"), "#!/bin/bash\nfor i in $(seq 3000); do echo \"Error: bootstrap log line $i\" >&2; done\necho started\nexit 1\n");
+      var controller = StartController(ConfigurationType.New);
+      controller.Settings.ConfigureRouter = true;
+      controller.UpdateConfigurationSteps();
+      var errors = new System.Collections.Generic.List<string>();
+      controller.StatusReported += (text, isError) => { if (isError) errors.Add(text); };
+      var run = System.Threading.Tasks.Task.Run(() => controller.Configure());
+      Assert.True(run.Wait(30000), "The bootstrap step did not end.");
+      Assert.False(run.Result);
+      Assert.Contains("bootstrap log line 3000", Assert.Single(errors));
+    }
+
+    [Fact]
     public void RemoveDeletesTheProductFolderAndKey()
     {
       var controller = StartController(ConfigurationType.Remove);

@@ -96,7 +96,13 @@ namespace WexInstaller.Plugins.Server
 
     private void InstancePortComboBox_Validating(object sender, CancelEventArgs e)
     {
+      int checkedPort = _instancePort;
       e.Cancel = !int.TryParse(InstancePortComboBox.Text, out _instancePort);
+      // A check made on another port no longer counts, so Next waits for a new one.
+      if (_instancePort != checkedPort)
+      {
+        PasswordTextBox_TextChanged(sender, e);
+      }
     }
 
   }

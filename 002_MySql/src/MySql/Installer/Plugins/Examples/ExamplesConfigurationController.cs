@@ -170,6 +170,12 @@ namespace MySql.Installer.Plugins.Examples
     /// </summary>
     private void RunDatabaseScripts()
     {
+      // Nothing is run when the check step found no sample databases.
+      if (_databasesToInstall == null)
+      {
+        return;
+      }
+
       // Every selected sample database is installed into every instance, one instance at a time.
       foreach (var instance in LocalServerInstances)
       {

@@ -217,7 +217,7 @@ namespace MySql.Installer.Plugins.Examples
       this.CheckResultLabel.AccessibleDescription = "A label displaying the status of checking the given credentials";
       this.CheckResultLabel.AccessibleName = "Status";
       this.CheckResultLabel.AutoSize = true;
-      this.CheckResultLabel.Location = new System.Drawing.Point(25, -12);
+      this.CheckResultLabel.Location = new System.Drawing.Point(25, 3);
       this.CheckResultLabel.Name = "CheckResultLabel";
       this.CheckResultLabel.Size = new System.Drawing.Size(59, 25);
       this.CheckResultLabel.TabIndex = 0;

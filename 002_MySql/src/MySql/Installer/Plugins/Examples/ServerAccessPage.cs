@@ -94,7 +94,7 @@ namespace MySql.Installer.Plugins.Examples
     public override bool Next()
     {
       // The credentials are handed to the controller only when leaving the page forward.
-      _controller.Settings.Username = ExistingUserTextBox.Text;
+      _controller.Settings.Username = ExistingUserTextBox.Text.Trim();
       _controller.Settings.Password = ExistingRootPasswordTextBox.Text;
       _controller.UpdateConfigStepsTimeouts();
       return base.Next();
@@ -110,7 +110,7 @@ namespace MySql.Installer.Plugins.Examples
       _connectionSuccessCount = 0;
       CheckResultsPanel.Visible = false;
       var username = ExistingUserTextBox.Text.Trim();
-      var password = ExistingRootPasswordTextBox.Text.Trim();
+      var password = ExistingRootPasswordTextBox.Text;
       Cursor = Cursors.WaitCursor;
       // The controller list is rebuilt on every check, so it holds only the instances that passed
       // the latest check.

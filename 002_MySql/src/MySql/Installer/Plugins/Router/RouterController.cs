@@ -369,7 +369,7 @@ return;
     {
       // Output is redirected so the caller can report it; shell execute must be off for
       // redirection.
-      Process process = Process.Start(new ProcessStartInfo(FullRouterExePath)
+      using (Process process = Process.Start(new ProcessStartInfo(FullRouterExePath)
       {
         RedirectStandardInput = true,
         RedirectStandardOutput = true,
@@ -377,38 +377,40 @@ return;
         UseShellExecute = false,
         Arguments = args,
         CreateNoWindow = true,
-      });
-
-      // Reset before the null check so a failed start does not keep the previous exit code.
-      _lastErrorCode = 0;
-
-      if(process == null)
+      }))
       {
-        throw new Exception("Router exe cannot run.");
+        // Reset before the null check so a failed start does not keep the previous exit code.
+        _lastErrorCode = 0;
+
+        if(process == null)
+        {
+          throw new Exception("Router exe cannot run.");
+        }
+
+        if (password != null)
+        {
+          process.StandardInput.WriteLine(password);        
+        }
+        // Closing stdin ensures the tool never waits for more input.
+        process.StandardInput.Close();
+
+        // Stderr is read while stdout is read, so a large stderr output cannot block the process
+        // before stdout ends.
+        var stdErrReader = process.StandardError.ReadToEndAsync();
+        string result = process.StandardOutput.ReadToEnd();
+        string stdErr = stdErrReader.Result;
+        process.WaitForExit();
+
+        _lastErrorCode = process.ExitCode;
+
+        // On failure the error stream replaces stdout only when it has text.
+        if (_lastErrorCode != 0 && !string.IsNullOrEmpty(stdErr))
+        {
+          result = stdErr;
+        }
+
+        return result;
       }
-
-      if (password != null)
-      {
-        process.StandardInput.WriteLine(password);        
-      }
-      // Closing stdin ensures the tool never waits for more input.
-      process.StandardInput.Close();
-
-      // Stdout is read fully before stderr; a large stderr output can block the process before
-      // stdout ends.
-      string result = process.StandardOutput.ReadToEnd();
-      string stdErr = process.StandardError.ReadToEnd();
-      process.WaitForExit();
-
-      _lastErrorCode = process.ExitCode;
-
-      // On failure the error stream replaces stdout only when it has text.
-      if (_lastErrorCode != 0 && !string.IsNullOrEmpty(stdErr))
-      {
-        result = stdErr;
-      }
-
-      return result;
     }
 
     /// <summary>
