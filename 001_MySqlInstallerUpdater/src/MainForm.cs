@@ -43,7 +43,8 @@ namespace MySql.Installer.Updater
     public MainForm(string url, string hash, bool isCommercial)
     {
       InitializeComponent();
-      _killProcessTimer = new System.Timers.Timer();
+      // Ticks run on the form's thread, one at a time, since they read and set its controls.
+      _killProcessTimer = new System.Timers.Timer { SynchronizingObject = this };
       _hash = hash;
       _isCommercial = isCommercial;
       StartDownload(url);
@@ -105,6 +106,8 @@ namespace MySql.Installer.Updater
     private void DownloadFailed()
     {
       DownloadTimeOutTimer.Stop();
+      // The failure is shown here, so the cancellation reports no second one.
+      _webClient.DownloadFileCompleted -= DownloadFileCompleted;
       _webClient.CancelAsync();
       InfoDialog.ShowDialog(InfoDialogProperties.GetErrorDialogProperties(Properties.Resources.InstallerTitle, Properties.Resources.DownloadErrorContactSupportOrRaiseBugText));
       CloseForm();
