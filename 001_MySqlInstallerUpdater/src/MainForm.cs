@@ -150,8 +150,7 @@ namespace MySql.Installer.Updater
     {
       if (DownloadProgressBar.InvokeRequired)
       {
-        var d = new SetProgressCallback(SetProgress);
-        Invoke(d, progress);
+        Invoke(new SetProgressCallback(SetProgress), progress);
       }
       else
       {
@@ -167,8 +166,7 @@ namespace MySql.Installer.Updater
     {
       if (StatusLabel.InvokeRequired)
       {
-        var d = new SetStatusTextCallback(SetStatusText);
-        Invoke(d, text);
+        Invoke(new SetStatusTextCallback(SetStatusText), text);
       }
       else
       {
@@ -183,8 +181,7 @@ namespace MySql.Installer.Updater
     {
       if (InvokeRequired)
       {
-        var d = new CloseFormCallback(CloseForm);
-        Invoke(d);
+        Invoke(new CloseFormCallback(CloseForm));
       }
       else
       {
@@ -242,8 +239,8 @@ namespace MySql.Installer.Updater
 
     private Exception CheckMsiFile(string msiFile)
     {
-      var test = MsiInterop.GetPropertyInfo(msiFile, "Manufacturer");
-      if (!string.IsNullOrEmpty(test))
+      var manufacturer = MsiInterop.GetPropertyInfo(msiFile, "Manufacturer");
+      if (!string.IsNullOrEmpty(manufacturer))
         return null;
       var reader = new StreamReader(msiFile);
       var message = "Unknown error.";
@@ -258,11 +255,11 @@ namespace MySql.Installer.Updater
 
         while (!reader.EndOfStream)
         {
-          var texto = reader.ReadLine();
-          if (texto == null) continue;
-          var matches = getMessageValue.Match(texto);
-          if (!matches.Success) continue;
-          message = matches.Groups[0].ToString();
+          var line = reader.ReadLine();
+          if (line == null) continue;
+          var match = getMessageValue.Match(line);
+          if (!match.Success) continue;
+          message = match.Groups[0].ToString();
           break;
         }
       }
