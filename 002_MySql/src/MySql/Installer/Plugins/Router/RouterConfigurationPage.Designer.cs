@@ -47,7 +47,7 @@ namespace MySql.Installer.Plugins.Router
       this.ConfigureForInnoDbClusterCheckBox.Name = "ConfigureForInnoDbClusterCheckBox";
       this.ConfigureForInnoDbClusterCheckBox.Size = new System.Drawing.Size(300, 22);
       this.ConfigureForInnoDbClusterCheckBox.Text = "Bootstrap MySQL Router for use with InnoDB Cluster";
-      this.ConfigureForInnoDbClusterCheckBox.CheckedChanged += new System.EventHandler(this.checkBoxConfigureCluster_CheckedChanged);
+      this.ConfigureForInnoDbClusterCheckBox.CheckedChanged += new System.EventHandler(this.ConfigureForInnoDbClusterCheckBox_CheckedChanged);
       this.Controls.Add(this.ConfigureForInnoDbClusterCheckBox);
       // 
       // ConfigureForInnoDbClusterHelpLabel

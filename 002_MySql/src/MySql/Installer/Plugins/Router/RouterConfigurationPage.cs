@@ -159,11 +159,11 @@ namespace MySql.Installer.Plugins.Router
     }
 
     /// <summary>
-    /// Handles the Checked event of the checkboxConfigureCluster control.
+    /// Handles the CheckedChanged event of the ConfigureForInnoDbClusterCheckBox control.
     /// </summary>
     /// <param name="sender">The source of the event.</param>
     /// <param name="e">The <see cref="EventArgs" /> instance containing the event data.</param>
-    private void checkBoxConfigureCluster_CheckedChanged(object sender, EventArgs e)
+    private void ConfigureForInnoDbClusterCheckBox_CheckedChanged(object sender, EventArgs e)
     {
       // Only a CheckBox sender is handled; anything else is ignored.
       if (!(sender is CheckBox cb))
@@ -215,8 +215,8 @@ namespace MySql.Installer.Plugins.Router
       // The connection is blocking on the UI thread, so the wait cursor is the only feedback until
       // it returns.
       ServerUser validateUser = new ServerUser(ClusterUsernameTextBox.Text, ClusterPasswordTextBox.Text.Sanitize(), MySqlAuthenticationPluginType.Native, ClusterHostnameTextBox.Text, null);
-      MySqlServerInstance clusteInstance = new MySqlServerInstance(Convert.ToUInt32(ClusterPortTextBox.Text), validateUser);
-      var result = clusteInstance.CanConnect(true);
+      MySqlServerInstance clusterInstance = new MySqlServerInstance(Convert.ToUInt32(ClusterPortTextBox.Text), validateUser);
+      var result = clusterInstance.CanConnect(true);
 
       bool isSeedValid = false;
       bool connectionSuccessful = result == ConnectionResultType.ConnectionSuccess;
@@ -224,7 +224,7 @@ namespace MySql.Installer.Plugins.Router
       {
         // A reachable member is accepted only when its group replication role is Primary;
         // secondaries fail the test.
-        isSeedValid = clusteInstance.GroupReplicationMemberRole == Core.Enums.GroupReplicationMemberRoleType.Primary;
+        isSeedValid = clusterInstance.GroupReplicationMemberRole == GroupReplicationMemberRoleType.Primary;
       }
 
       _seedInstanceConnectionSuccessful = connectionSuccessful && isSeedValid;
@@ -260,7 +260,7 @@ namespace MySql.Installer.Plugins.Router
     /// <see cref="ConfigWizardPage.ErrorProviderControl"/> text value be validated.
     /// </summary>
     /// <remarks>
-    /// This function proces the <see cref="ConfigWizardPage.ErrorProviderControl"/> text value based on the Name property.
+    /// This function processes the <see cref="ConfigWizardPage.ErrorProviderControl"/> text value based on the Name property.
     /// </remarks>
     /// <returns>The error if one was detected, null otherwise.</returns>
     protected override string ValidateFields()

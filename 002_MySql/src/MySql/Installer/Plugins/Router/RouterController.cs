@@ -191,7 +191,7 @@ namespace MySql.Installer.Plugins.Router
     {
       // Skips the base post-remove work when the package was fully removed.
       if (status == PackageStatus.Removed)
-return;
+        return;
       base.PostRemove(status);
     }
 
@@ -263,7 +263,7 @@ return;
     {
       try
       {
-        string args = " --install-service" + $" -c \"{Settings.ConfigFile}\"";
+        string args = $" --install-service -c \"{Settings.ConfigFile}\"";
         _resultMessage = RunCmd(args);
         if (_lastErrorCode != 0)
         {

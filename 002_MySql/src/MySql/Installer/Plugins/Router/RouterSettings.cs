@@ -33,11 +33,8 @@ namespace MySql.Installer.Plugins.Router
     /// <param name="package">The package to use.</param>
     public RouterSettings(Package package) : base(package)
     {
-
-      // Regex
-      string myReg = @"^(([a-zA-Z]|[a-zA-Z][a-zA-Z0-9-]*[a-zA-Z0-9]).)*([A-Za-z]|[A-Za-z][A-Za-z0-9-]*[A-Za-z0-9])$";
-      int rep2 = myReg.Length;
-      string regexPattern = @"(?<values>(,?(?<mysql>mysql://)(?<address>(?<host>" + @"^(([a-zA-Z]|[a-zA-Z][a-zA-Z0-9-]*[a-zA-Z0-9]).)*([A-Za-z]|[A-Za-z][A-Za-z0-9-]*[A-Za-z0-9])$".Substring(1, rep2 - 2) + @"):(?<port>\d{2,})))+)";
+      string hostNamePattern = @"^(([a-zA-Z]|[a-zA-Z][a-zA-Z0-9-]*[a-zA-Z0-9]).)*([A-Za-z]|[A-Za-z][A-Za-z0-9-]*[A-Za-z0-9])$";
+      string regexPattern = @"(?<values>(,?(?<mysql>mysql://)(?<address>(?<host>" + hostNamePattern.Substring(1, hostNamePattern.Length - 2) + @"):(?<port>\d{2,})))+)";
 
       _clusterHostsRegex = new Regex(regexPattern);
       
