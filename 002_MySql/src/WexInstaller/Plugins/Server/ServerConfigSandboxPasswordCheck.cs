@@ -62,11 +62,11 @@ namespace WexInstaller.Plugins.Server
       connectionStringBuilder.Password = password;
       connectionStringBuilder.Port = (uint)_instancePort;
 
-      using (MySqlConnection dummyConn = new MySqlConnection(connectionStringBuilder.ConnectionString))
+      using (MySqlConnection connection = new MySqlConnection(connectionStringBuilder.ConnectionString))
       {
         try
         {
-          dummyConn.Open();
+          connection.Open();
           _credsOk = true;
           base.UpdateButtons();
         }

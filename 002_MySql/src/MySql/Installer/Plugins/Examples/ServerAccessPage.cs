@@ -29,7 +29,7 @@ namespace MySql.Installer.Plugins.Examples
     /// <summary>
     /// Flag indicating whether an item check was triggered programmatically instead of by a user action.
     /// </summary>
-    private bool _programaticChange;
+    private bool _programmaticChange;
 
     /// <summary>
     /// List of compatibles MySQL server instances to the examples.
@@ -51,7 +51,7 @@ namespace MySql.Installer.Plugins.Examples
     {
       _connectionSuccessCount = 0;
       _controller = examplesController;
-      _programaticChange = false;
+      _programmaticChange = false;
       _localServerInstances = null;
       _userChangedCredentials = false;
       InitializeComponent();
@@ -174,7 +174,7 @@ namespace MySql.Installer.Plugins.Examples
     {
       CheckButton.Enabled = CompatibleServersListView.CheckedItems.Count > 0;
       ResetCredentialsCheckStatus();
-      if (_programaticChange)
+      if (_programmaticChange)
         return;
 
       // The "provided in configuration" note stays hidden once the user has edited the
@@ -266,10 +266,10 @@ namespace MySql.Installer.Plugins.Examples
         // Raising the flag around the Checked assignment lets ItemChecked still reset the check
         // status but skips its password prefill and status-text rewrite while the list is being
         // built.
-        _programaticChange = true;
+        _programmaticChange = true;
         // Running servers start checked, stopped ones unchecked.
         listViewItem.Checked = isRunning;
-        _programaticChange = false;
+        _programmaticChange = false;
         listViewItem.Tag = localServer;
         listViewItem.SubItems.Add(localServer.NameWithVersion);
         listViewItem.SubItems.Add(localServer.Port.ToString());
